@@ -17,7 +17,7 @@ public class Tests
         face.SendMessage("Start");
 
         using var phone = new UdpClient();
-        void Send(string text) => phone.Send(Encoding.UTF8.GetBytes(text), text.Length, "127.0.0.1", 55555);
+        void Send(string text) => phone.Send(Encoding.UTF8.GetBytes(text), "127.0.0.1", 55555);
         void UpdateUntil(Quaternion expected)
         {
             var watch = Stopwatch.StartNew();
