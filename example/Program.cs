@@ -22,7 +22,11 @@ while (true)
 {
     while (input.TryTake(out var line))
     {
-        if (!line) return;
+        if (!line)
+        {
+            face.SendMessage("OnDestroy");
+            return;
+        }
         paused = !paused;
         face.SendMessage("OnApplicationPause", paused);
     }

@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Globalization;
 using UnityEngine.UI;
 using UnityEngine.Networking;
 
@@ -16,7 +17,7 @@ public class FaceMove : MonoBehaviour
     //非同期受信タスク
     Task receiveTask;
     //受信ループ終了フラグ
-    bool isReceiving;
+    volatile bool isReceiving;
 
     static Quaternion faceBase;
     /// <summary>
@@ -24,6 +25,7 @@ public class FaceMove : MonoBehaviour
     /// latest complete angles.
     /// </summary>
     static Vector3 faceRot;
+    static readonly object faceLock = new object();
 
     void openServer()
     {
@@ -37,7 +39,7 @@ public class FaceMove : MonoBehaviour
         faceRot = Vector3.zero; // スマホ側に新しい受け口ができたので、初期化する
         isReceiving = true;
 
-        // The socket is kept across pause and resume, so only the first open binds the port.
+        // closeServer closes the socket, so each open binds the port again.
         if (udp == null)
         {
             udp = new UdpClient(LOCAL_PORT);
@@ -53,6 +55,9 @@ public class FaceMove : MonoBehaviour
         }
 
         isReceiving = false;
+        // Closing the socket ends the blocked Receive, so the loop stops
+        udp.Close();
+        udp = null;
         if (receiveTask != null && receiveTask.Status == TaskStatus.Running)
         {
             //受信タスク終了待ち
@@ -80,7 +85,7 @@ public class FaceMove : MonoBehaviour
                     float[] f = new float[3];
                     for (int i = 0; i < 3; i++)
                     {
-                        f[i] = float.Parse(res[i]);
+                        f[i] = float.Parse(res[i], CultureInfo.InvariantCulture);
                     }
 
                     // Message "10 20 30" becomes Euler angles (10, 30, 20) in degrees.
@@ -88,7 +93,10 @@ public class FaceMove : MonoBehaviour
 
         Debug.Log(face);
 
-                    faceRot = face;
+                    lock (faceLock)
+                    {
+                        faceRot = face;
+                    }
                 }
                 catch (Exception)
                 {
@@ -110,13 +118,21 @@ public class FaceMove : MonoBehaviour
 
     void Update()
     {
-        gameObject.transform.rotation = faceBase * Quaternion.Euler(faceRot);
+        lock (faceLock)
+        {
+            gameObject.transform.rotation = faceBase * Quaternion.Euler(faceRot);
+        }
     }
 
     // アプリが閉じたり開いたりしたときに呼ばれる
     void OnApplicationPause(bool pause)
     {
         if (pause) closeServer(); else openServer();
+    }
+
+    void OnDestroy()
+    {
+        closeServer();
     }
 
 }

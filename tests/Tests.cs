@@ -1,4 +1,5 @@
 using System.Diagnostics;
+using System.Globalization;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
@@ -10,6 +11,8 @@ public class Tests
     [Fact]
     public void FaceTurnsObjectAndResumeReturnsItToStart()
     {
+        // A phone's "10.5" must not read as 105 where the comma is the decimal separator
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
         var face = new GameObject();
         var start = Quaternion.Euler(new Vector3(0, 90, 0));
         face.transform.rotation = start;
@@ -30,8 +33,8 @@ public class Tests
             }
         }
 
-        Send("10 20 30");
-        UpdateUntil(start * Quaternion.Euler(new Vector3(10, 30, 20)));
+        Send("10.5 20 30");
+        UpdateUntil(start * Quaternion.Euler(new Vector3(10.5f, 30, 20)));
 
         // A bad packet is dropped and the loop goes on
         Send("1 x 3");
@@ -45,6 +48,10 @@ public class Tests
 
         Send("10 20 30");
         UpdateUntil(start * Quaternion.Euler(new Vector3(10, 30, 20)));
+
+        // Destroy frees the port
+        face.SendMessage("OnDestroy");
+        using var again = new UdpClient(55555);
     }
 
     [Fact]
