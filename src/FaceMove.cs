@@ -56,7 +56,7 @@ public class FaceMove : MonoBehaviour
 
         isReceiving = false;
         // Closing the socket ends the blocked Receive, so the loop stops
-        udp.Close();
+        udp?.Close();
         udp = null;
         if (receiveTask != null && receiveTask.Status == TaskStatus.Running)
         {
